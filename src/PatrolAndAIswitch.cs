@@ -1,0 +1,90 @@
+using UnityEngine;
+using System;
+
+/// <summary>
+/// Switches an enemy between EnemyPatrolAI and EnemyAI. Both components must be on the same object.
+/// </summary>
+[System.Serializable]
+public class PatrolAndAIswitch : MonoBehaviour
+{
+	/// <summary>
+	/// Static, so it is shared by every enemy; one activation clears it for all of them.
+	/// </summary>
+	public static bool startPatrolAgain;
+
+	public bool isPatrollingEnemy;
+
+	public bool isStaticEnemy;
+
+	public GameObject tagetRootObject;
+
+	public int ActivationDistance = 30;
+
+	private Vector3 targetDir;
+
+	public virtual void Start()
+	{
+		if (isPatrollingEnemy) {
+			startPatrolAgain = false;
+			BackToPatrol();
+		}
+	}
+
+	public virtual void Update()
+	{
+		RaycastHit relfect;
+		Vector3 dir;
+		Vector3 refl;
+		if (isPatrollingEnemy) {
+			// Closer than ActivationDistance (30 units by default) means attack, with no
+			// line-of-sight check.
+			if (Vector3.Distance(tagetRootObject.transform.position, transform.position) < ActivationDistance) {
+				startPatrolAgain = false;
+				ActivateMyAI();
+			} else {
+				targetDir = transform.forward;
+				relfect = new RaycastHit();
+				// Casts forward from 0.3 units above the pivot; hitting a Player or PlayerSoldier
+				// tag starts the attack.
+				if (Physics.Raycast(transform.position + new Vector3(0f, 0.3f, 0f), targetDir, out relfect)) {
+					dir = relfect.point - transform.position;
+					refl = Vector3.Reflect(dir, relfect.normal);
+					// Debug lines show only in the editor.
+					Debug.DrawLine(transform.position, relfect.point, Color.red);
+					Debug.DrawRay(relfect.point, refl, Color.green);
+					if ((relfect.collider.tag == "Player") || (relfect.collider.tag == "PlayerSoldier")) {
+						startPatrolAgain = false;
+						ActivateMyAI();
+					}
+				}
+			}
+			if (startPatrolAgain) {
+				BackToPatrol();
+			}
+		} else if (isStaticEnemy) {
+			targetDir = transform.forward;
+			if (Physics.Raycast(transform.position + new Vector3(0f, 0.3f, 0f), targetDir, out relfect)) {
+				dir = relfect.point - transform.position;
+				refl = Vector3.Reflect(dir, relfect.normal);
+				Debug.DrawLine(transform.position, relfect.point, Color.red);
+				Debug.DrawRay(relfect.point, refl, Color.green);
+			}
+		}
+	}
+
+	public virtual void ActivateMyAI()
+	{
+		((EnemyPatrolAI)gameObject.GetComponent(typeof(EnemyPatrolAI))).enabled = false;
+		((EnemyAI)gameObject.GetComponent(typeof(EnemyAI))).enabled = true;
+	}
+
+	public virtual void BackToPatrol()
+	{
+		((EnemyAI)gameObject.GetComponent(typeof(EnemyAI))).enabled = false;
+		((EnemyPatrolAI)gameObject.GetComponent(typeof(EnemyPatrolAI))).enabled = true;
+	}
+
+	public virtual void Main()
+	{
+	}
+}
