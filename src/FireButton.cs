@@ -294,6 +294,7 @@ public class FireButton : MonoBehaviour {
                     hit.collider.gameObject.rigidbody.constraints =  RigidbodyConstraints.FreezePositionX | RigidbodyConstraints.FreezePositionY | RigidbodyConstraints.FreezePositionZ | RigidbodyConstraints.FreezeRotationX | RigidbodyConstraints.FreezeRotationY | RigidbodyConstraints.FreezeRotationZ;
                     Destroy(hit.collider.gameObject,3);
                     GameControllerNew.score = GameControllerNew.score + 20;
+                    GameController.score = GameController.score + 20;
                     // Reset to 10 so the next enemy needs ten hits again.
                     enemyPower = 10;
                     numberOfEnemyDead++;
@@ -312,6 +313,7 @@ public class FireButton : MonoBehaviour {
                         enemy.animation.Play("Death");
                     Destroy(hit.collider.gameObject);
                     GameControllerNew.score = GameControllerNew.score + 20;
+                    GameController.score = GameController.score + 20;
                     enemyPower = 10;
                     numberOfEnemyDead++;
 
@@ -338,6 +340,7 @@ public class FireButton : MonoBehaviour {
                     // whole enemy.
                     Destroy(hit.collider.transform.parent.gameObject);
                     GameControllerNew.score = GameControllerNew.score + 40;
+                    GameController.score = GameController.score + 40;
                     enemyPower = 10;
                     numberOfEnemyDead++;
                     //In Campaign mode

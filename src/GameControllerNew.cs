@@ -122,6 +122,16 @@ public class GameControllerNew : MonoBehaviour
 	public virtual void Update()
 	{
 		GameHandler();
+		// The hero dies when health runs out; the game is over after a second of the slow motion,
+		// which is about two and a half seconds.
+		if (PlayerHealthGreen.myHealth <= 0 && !heroDied) {
+			heroDied = true;
+			Invoke("GameOver", System.Convert.ToSingle(1));
+		}
+		// The mission is complete once no rifle or pistol enemy is left.
+		if (GameObject.FindGameObjectsWithTag("RifleEnemy").Length + GameObject.FindGameObjectsWithTag("PistolEnemy").Length == 0) {
+			missionCompleted = true;
+		}
 		// Invoke is queued again every frame while the flag is set; the dialogue first shows 5
 		// seconds after completion.
 		if (missionCompleted) {
@@ -255,6 +265,11 @@ public class GameControllerNew : MonoBehaviour
 	public virtual void blinkHandlerboolTrue()
 	{
 		blinkHandlerbool = true;
+	}
+
+	public virtual void GameOver()
+	{
+		isGameOver = true;
 	}
 
 	public virtual void StopTime()

@@ -16,6 +16,7 @@ void OnTriggerEnter ( Collider collision   ){
  Instantiate (blood, new Vector3 (.5f,.5f,1f), Quaternion.identity);
  // Damage scales with frame time: at 60 fps this takes about 16.7 health.
  PlayerHealthGreen.myHealth -= 1000 * Time.deltaTime;
+ FireButton.MAX_HEALTH -= 1000 * Time.deltaTime;
  Destroy (this.gameObject, .2f);
  }
  
@@ -23,6 +24,7 @@ void OnTriggerEnter ( Collider collision   ){
  else if (collision.gameObject.name == "Player"){
  Instantiate (blood, new Vector3 (.5f,.5f,1f), Quaternion.identity);
  PlayerHealthGreen.myHealth -= 1000 * Time.deltaTime;
+ FireButton.MAX_HEALTH -= 1000 * Time.deltaTime;
  Destroy (this.gameObject, .2f);
  }
  

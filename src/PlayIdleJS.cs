@@ -33,8 +33,8 @@ public class PlayIdleJS : MonoBehaviour
 			colliderCenter2.y = center2;
 			((CapsuleCollider)gameObject.GetComponent(typeof(CapsuleCollider))).center = colliderCenter2;
 		}
-		// Forces idle every frame when not crouching, only for these exact object names and only
-		// when unparented. StopAll cuts other clips.
+		// Forces idle every frame when not crouching, and the crouch clip when crouching, only for
+		// these exact object names and only when unparented. StopAll cuts other clips.
 		if (!FireButton.crouchPressedGreen && (gameObject.name == "PlayerSolider")) {
 			if (!gameObject.transform.parent) {
 				GetComponent<Animation>().Play(idleAnim.name, PlayMode.StopAll);
@@ -43,6 +43,8 @@ public class PlayIdleJS : MonoBehaviour
 			if (!gameObject.transform.parent) {
 				GetComponent<Animation>().Play(idleAnim.name, PlayMode.StopAll);
 			}
+		} else if (((gameObject.name == "PlayerSolider") || (gameObject.name == "BootCampSoldier")) && !gameObject.transform.parent) {
+			GetComponent<Animation>().Play(crouchAnim.name, PlayMode.StopAll);
 		}
 	}
 

@@ -196,6 +196,71 @@ public class MissionTests : SceneTest
 		Assert.Equal(0, Application.loadedLevel);
 		Assert.True(Active("MainMenu"));
 	}
+
+	[Fact]
+	public void HeroDeathBringsSlowMotionThenTheLosePanelWithTimeStopped()
+	{
+		PlayerHealthGreen.myHealth = 1f;
+		Run("wait 100");
+		Assert.True(GameControllerNew.heroDied);
+		Assert.InRange(Time.timeScale, 0.3f, 0.99f);
+		Assert.False(Active("Joystick"));
+		Assert.False(Active("LosePanel"));
+		Run("key Escape");
+		Assert.False(GameControllerNew.isPause);
+		Run("wait 300");
+		Assert.True(Active("LosePanel"));
+		Assert.True(Active("GameOverMenu"));
+		Assert.False(Active("PausedBtn"));
+		Assert.Equal(0f, Time.timeScale);
+		Assert.Equal(1, PlayerPrefs.GetInt("GameOver"));
+	}
+
+	[Fact]
+	public void NoEnemyLeftCompletesTheMissionAndNxtLevevlUnlocksTheNextLevel()
+	{
+		Run("aim Marine_Troop_rifle_Static_Head", "key LeftControl", "aim Marine_Troop_rifle_Patrol_Head", "key LeftControl");
+		Run("aim Pistol_Enemy", "hold LeftControl 10", "wait 160");
+		Assert.False(GameControllerNew.missionCompleted);
+		Run("wait 30");
+		Assert.True(GameControllerNew.missionCompleted);
+		Run("wait 280");
+		Assert.False(Active("MissionCompletedMenu"));
+		Run("wait 40");
+		Assert.True(Active("MissionCompletedMenu"));
+		Assert.Equal(0f, Time.timeScale);
+		Run("click GameController NxtLevevl", "wait 1");
+		Assert.Equal(1, PlayerPrefs.GetInt("SelectLevel"));
+		Assert.Equal(1, PlayerPrefs.GetInt("Level2"));
+		Assert.Equal(1, LevelLoad.selectedLevel);
+		Assert.False(GameControllerNew.missionCompleted);
+	}
+
+	[Fact]
+	public void NxtLevevlStopsAtTheSeventhLevel()
+	{
+		PlayerPrefs.SetInt("SelectLevel", 7);
+		Run("load 2", "click GameController NxtLevevl");
+		Assert.Equal(7, PlayerPrefs.GetInt("SelectLevel"));
+		Assert.Equal(1, PlayerPrefs.GetInt("Level8"));
+	}
+
+	[Fact]
+	public void CrouchButtonCrouchesAndStandsTheSoldierWhilePointerDownExists()
+	{
+		var capsule = Soldier.GetComponent<CapsuleCollider>();
+		Run("tap 1030 250", "wait 2");
+		Assert.True(FireButton.crouchPressedGreen);
+		Assert.True(Soldier.animation.IsPlaying("Crouch"));
+		Assert.Equal((1.6f, 0.75f), (capsule.height, capsule.center.y));
+		Run("tap 1030 250", "wait 2");
+		Assert.True(Soldier.animation.IsPlaying("Idle"));
+		Assert.Equal((1.93f, 1.07f), (capsule.height, capsule.center.y));
+		GameObject.Find("PointerDown").SetActive(false);
+		Run("tap 1030 250");
+		Assert.False(Drawn("button crouchBtnTex"));
+		Assert.False(FireButton.crouchPressedGreen);
+	}
 }
 
 public class DeviceTests : SceneTest
