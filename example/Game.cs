@@ -62,7 +62,8 @@ public static class Game
 			break;
 		case "aim":
 			var target = GameObject.Find(string.Join(" ", w[1..]));
-			Camera.main.transform.LookAt(target.transform.position + target.GetComponent<Collider>().center);
+			var collider = target.GetComponent<Collider>();
+			Camera.main.transform.LookAt(target.transform.position + (collider ? collider.center : default(Vector3)));
 			Host.Frame();
 			break;
 		case "wait":
