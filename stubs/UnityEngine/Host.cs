@@ -73,9 +73,11 @@ namespace UnityEngine
 			}
 		}
 
-		/// <summary>Enabled scripts on active objects, in the order the objects were made.</summary>
-		static List<MonoBehaviour> Scripts() =>
-			scene.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<MonoBehaviour>()).Where(s => s.enabled).ToList();
+		/// <summary>The components of that type on active objects, in the order the objects were made.</summary>
+		internal static List<T> Active<T>() => scene.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<T>()).ToList();
+
+		/// <summary>Enabled scripts on active objects.</summary>
+		static List<MonoBehaviour> Scripts() => Active<MonoBehaviour>().Where(s => s.enabled).ToList();
 
 		static void Send(string message)
 		{

@@ -154,8 +154,7 @@ namespace UnityEngine
 	{
 		static readonly HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
 
-		static List<Collider> Colliders() =>
-			Host.scene.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<Collider>()).Where(c => c.enabled).ToList();
+		static List<Collider> Colliders() => Host.Active<Collider>().Where(c => c.enabled).ToList();
 
 		public static bool Raycast(Ray ray, out RaycastHit hitInfo) => Raycast(ray.origin, ray.direction, out hitInfo);
 
@@ -179,7 +178,7 @@ namespace UnityEngine
 		/// <summary>Moves the rigidbodies, then sends OnTriggerEnter to a trigger that starts to overlap a collider.</summary>
 		internal static void Step()
 		{
-			foreach (var body in Host.scene.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<Rigidbody>()).ToList())
+			foreach (var body in Host.Active<Rigidbody>())
 				body.transform.position += body.velocity * Time.deltaTime;
 			var all = Colliders();
 			foreach (var trigger in all.Where(c => c.isTrigger))
