@@ -157,7 +157,9 @@ public class FireButton : MonoBehaviour {
         {
             if (Input.GetKey(KeyCode.LeftControl)) 
             {
-                checkHit();
+                // OnGUI runs once for each event, so the shot is taken on the repaint alone, once a
+                // frame.
+                if(Event.current.type == EventType.Repaint) checkHit();
                 ThirdPerson.animation.Play(shootFrontPlayerAnim.name,PlayMode.StopAll);
                  if(MAX_HEALTH > 0) 
                  {
@@ -210,7 +212,7 @@ public class FireButton : MonoBehaviour {
                       {
                       muzzelFlash.SetActiveRecursively(true);
                       }
-                      checkHit();
+                      if(Event.current.type == EventType.Repaint) checkHit();
                 }
                      else 
                      {

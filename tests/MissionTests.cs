@@ -275,5 +275,10 @@ public class DeviceTests : SceneTest
 		Run("tap 1100 700");
 		Assert.True(Active("Metal(Clone)"));
 		Assert.True(Active("MuzzleFlash"));
+		Run("aim Marine_Troop_rifle_Static");
+		for (int i = 0; i < 9; i++) Run("tap 1100 700");
+		Assert.True(Active("Marine_Troop_rifle_Static"));
+		Run("tap 1100 700");
+		Assert.False(Active("Marine_Troop_rifle_Static"));
 	}
 }

@@ -124,25 +124,40 @@ namespace UnityEngine
 		public static int height = 800;
 	}
 
-	/// <summary>Keeps what this frame's OnGUI calls drew, one line each, for the host to print.</summary>
+	public enum EventType { Layout, MouseUp, Repaint }
+
+	/// <summary>The event that the running OnGUI pass handles.</summary>
+	public class Event
+	{
+		public static Event current;
+		public EventType type;
+	}
+
+	/// <summary>Keeps what this frame's repaint drew, one line each, for the host to print.</summary>
 	public static class GUI
 	{
 		public static readonly List<string> drawn = new List<string>();
 		public static GUISkin skin;
 		public static Matrix4x4 matrix;
 
-		public static void Label(Rect position, string text, GUIStyle style) => drawn.Add($"label \"{text}\" {position}");
+		public static void Label(Rect position, string text, GUIStyle style) => Draw($"label \"{text}\" {position}");
 
-		public static void DrawTexture(Rect position, Texture image) => drawn.Add($"texture {image?.name} {position}");
+		public static void DrawTexture(Rect position, Texture image) => Draw($"texture {image?.name} {position}");
 
 		public static bool Button(Rect position, string text, GUIStyle style) => Pressed(position, $"button \"{text}\"");
 
 		public static bool Button(Rect position, Texture image, GUIStyle style) => Pressed(position, $"button {image?.name}");
 
+		static void Draw(string what)
+		{
+			if (Event.current.type == EventType.Repaint) drawn.Add(what);
+		}
+
+		/// <summary>A button takes the click on the mouse-up pass.</summary>
 		static bool Pressed(Rect position, string what)
 		{
-			drawn.Add($"{what} {position}");
-			if (Host.click is not Vector2 p || !position.Contains(p)) return false;
+			Draw($"{what} {position}");
+			if (Event.current.type != EventType.MouseUp || Host.click is not Vector2 p || !position.Contains(p)) return false;
 			Host.click = null;
 			return true;
 		}

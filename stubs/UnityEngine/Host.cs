@@ -33,7 +33,7 @@ namespace UnityEngine
 			return g;
 		}
 
-		/// <summary>One frame: Start, physics, Update, due invokes and coroutines, OnGUI, destroys, a level load.</summary>
+		/// <summary>One frame: Start, physics, Update, due invokes and coroutines, OnGUI for each event, destroys, a level load.</summary>
 		public static void Frame()
 		{
 			frame++;
@@ -55,7 +55,11 @@ namespace UnityEngine
 				if (r.owner) Resume(r.owner, r.routine);
 			}
 			GUI.drawn.Clear();
-			Send("OnGUI");
+			// OnGUI runs once an event, as in Unity: a layout, the click if there is one, a repaint.
+			foreach (var type in click == null ? new[] { EventType.Layout, EventType.Repaint } : new[] { EventType.Layout, EventType.MouseUp, EventType.Repaint }) {
+				Event.current = new Event { type = type };
+				Send("OnGUI");
+			}
 			click = null;
 			foreach (var d in destroyAt.Where(d => d.at <= Time.time).ToList()) {
 				destroyAt.Remove(d);
