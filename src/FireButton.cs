@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections;
+using System.Collections.Generic;
 
 [RequireComponent(typeof(GUITexture))]
 public class FireButton : MonoBehaviour {
@@ -47,6 +48,10 @@ public class FireButton : MonoBehaviour {
 
      public bool startFireSound = false;
      public int enemyPower = 10;
+     /// <summary>
+     /// What each enemy has left of its own power, so body hits count against the enemy they hit.
+     /// </summary>
+     private Dictionary<GameObject, int> enemyPowers = new Dictionary<GameObject, int>();
      public static bool fireClicked = false;
 
      private Rect rectCrouch;
@@ -284,9 +289,10 @@ public class FireButton : MonoBehaviour {
             {
                 GameObject blood = (GameObject)Instantiate(prefebBlood,hit.point,transform.rotation);
                 Destroy(blood, 0.25f);
-                // enemyPower is one shared pool, so ten body hits spread across different enemies
-                // still kill whichever is hit tenth.
+                // Each enemy starts at 10, so it dies on its own tenth body hit.
+                enemyPower = enemyPowers.TryGetValue(hit.collider.gameObject, out int power) ? power : 10;
                 enemyPower--;
+                enemyPowers[hit.collider.gameObject] = enemyPower;
                 if(enemyPower == 0) 
                 {
                     AudioSource.PlayClipAtPoint(EnemySound, transform.position);
@@ -297,7 +303,6 @@ public class FireButton : MonoBehaviour {
                     Destroy(hit.collider.gameObject,3);
                     GameControllerNew.score = GameControllerNew.score + 20;
                     GameController.score = GameController.score + 20;
-                    // Reset to 10 so the next enemy needs ten hits again.
                     enemyPower = 10;
                     numberOfEnemyDead++;
                 }
@@ -306,7 +311,9 @@ public class FireButton : MonoBehaviour {
             {
                 GameObject blood = (GameObject)Instantiate(prefebBlood,hit.point,transform.rotation);
                 Destroy(blood, 0.25f);
+                enemyPower = enemyPowers.TryGetValue(hit.collider.gameObject, out int power) ? power : 10;
                 enemyPower--;
+                enemyPowers[hit.collider.gameObject] = enemyPower;
                 if(enemyPower == 0) 
                 {
                     hit.collider.enabled = false;

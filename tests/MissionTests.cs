@@ -35,9 +35,10 @@ public class MissionTests : SceneTest
 	[Fact]
 	public void RifleEnemyDiesOnTheTenthBodyHitAndAtOnceOnAHeadHit()
 	{
-		Run("aim Marine_Troop_rifle_Static", "hold LeftControl 9");
+		Run("aim Marine_Troop_rifle_Static", "hold LeftControl 9", "aim Marine_Troop_rifle_Patrol", "key LeftControl");
 		Assert.True(Active("Marine_Troop_rifle_Static"));
-		Run("key LeftControl");
+		Assert.True(Active("Marine_Troop_rifle_Patrol"));
+		Run("aim Marine_Troop_rifle_Static", "key LeftControl");
 		Assert.False(Active("Marine_Troop_rifle_Static"));
 		Assert.True(Active("DyingEnemy(Clone)"));
 		Assert.Equal(20, GameControllerNew.score);
