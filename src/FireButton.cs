@@ -384,12 +384,13 @@ public class FireButton : MonoBehaviour {
                 AudioSource.PlayClipAtPoint(metalSound, hit.collider.gameObject.transform.position);
               }
 
-              // At 40 or more the aircraft explodes; counter is not reset here, only in Start.
+              // At 40 or more the aircraft explodes, and the counter starts again for the next one.
               if(!(counter < 40)) 
               {
                     Instantiate(AirFighterDestroy,new Vector3(hit.collider.gameObject.transform.position.x,hit.collider.gameObject.transform.position.y,hit.collider.gameObject.transform.position.z),hit.collider.gameObject.transform.rotation);
 
                   Destroy(hit.collider.transform.parent.gameObject);
+                  counter = 0;
               }
             }
 

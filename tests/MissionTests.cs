@@ -79,6 +79,14 @@ public class MissionTests : SceneTest
 		Run("hold LeftControl 60");
 		Assert.False(Active("AirFighter"));
 		Assert.True(Active("Explosion(Clone)"));
+
+		var second = new GameObject("SecondAirFighter");
+		var body = new GameObject("SecondAirFighterBody") { tag = "AirFighter" };
+		body.transform.parent = second.transform;
+		body.transform.position = new Vector3(10f, 8f, 30f);
+		body.AddComponent<Collider>().radius = 2f;
+		Run("aim SecondAirFighterBody", "key LeftControl");
+		Assert.True(Active("SecondAirFighter"));
 	}
 
 	[Fact]
