@@ -184,7 +184,7 @@ public class FireButton : MonoBehaviour {
                   { 
                      // The toggle fires only when the player is named PlayerSolider and its root
                      // is active, so a click on another rig does nothing.
-                     if(GUI.Button(new Rect(Screen.width * 0.8f,Screen.height * 0.3f,Screen.height * 0.14f * 1.52f, Screen.height * 1.78f ),crouchBtnTex,myGUISkin.customStyles[0]) && ThirdPerson.name == "PlayerSolider" && ThirdPerson.transform.root.gameObject.activeSelf)  
+                     if(GUI.Button(new Rect(Screen.width * 0.8f,Screen.height * 0.3f,Screen.height * 0.14f * 1.52f, Screen.height * 0.2f ),crouchBtnTex,myGUISkin.customStyles[0]) && ThirdPerson.name == "PlayerSolider" && ThirdPerson.transform.root.gameObject.activeSelf)  
                          {
                          crouchPressedGreen = !crouchPressedGreen;
                          }
@@ -370,7 +370,7 @@ public class FireButton : MonoBehaviour {
               // run, doubling sparks and growth.
               if(!(counter > 40)) 
               {
-                Instantiate(prefebMetal,hit.point,transform.rotation);
+                Destroy(Instantiate(prefebMetal,hit.point,transform.rotation), 0.25f);
                 counter += 10  * Time.deltaTime;
                 Debug.Log("Counter ;" + counter);
                 AudioSource.PlayClipAtPoint(metalSound, hit.collider.gameObject.transform.position);
@@ -378,7 +378,7 @@ public class FireButton : MonoBehaviour {
 
               if(!(counter < 20)) 
               {
-                Instantiate(prefebMetal,hit.point,transform.rotation);
+                Destroy(Instantiate(prefebMetal,hit.point,transform.rotation), 0.25f);
                 counter += 10  * Time.deltaTime;
                 Debug.Log("Counter >> 20 Smoke ;" + counter);
                 AudioSource.PlayClipAtPoint(metalSound, hit.collider.gameObject.transform.position);

@@ -148,16 +148,17 @@ public class GameControllerNew : MonoBehaviour
 			Time.timeScale = Mathf.Lerp(Time.timeScale, 0.3f, Time.deltaTime * 4f);
 		}
 		if (isGameOver) {
-			// isGameOverAds is a one-shot latch, so the lose panel is switched on once per scene.
+			// isGameOverAds is a one-shot latch, so the lose panel is switched on and time is frozen
+			// once per scene.
 			if (isGameOverAds) {
 				isGameOverAds = false;
 				losePanel.SetActive(true);
 				PausedBtn.SetActive(false);
+				// Time scale goes back to 1 right away, which cancels the death slow motion, and
+				// StopTime freezes it one frame later.
+				Invoke("StopTime", Time.deltaTime * 1f);
+				Time.timeScale = System.Convert.ToSingle(1);
 			}
-			// Time scale goes back to 1 right away, which cancels the death slow motion, and
-			// StopTime freezes it one frame later.
-			Invoke("StopTime", Time.deltaTime * 1f);
-			Time.timeScale = System.Convert.ToSingle(1);
 			gameOverMenu.SetActive(true);
 		}
 		// Escape pauses only while the hero is alive and the mission isn't complete.
