@@ -231,7 +231,10 @@ public class GameControllerNew : MonoBehaviour
 				zoomTexGO.SetActive(false);
 				GUI.DrawTexture(new Rect(((float)Screen.width) * 0.475f, ((float)Screen.height) * 0.455f, ((float)Screen.height) * 0.1f, ((float)Screen.height) * 0.1f), crossHair);
 			} else if (FireButton.isZoomGreen) {
-				Camera.main.fieldOfView = Mathf.Lerp(Camera.main.fieldOfView, 20f, Time.deltaTime * 2);
+				// OnGUI runs once for each event, so the field of view eases on the repaint alone.
+				if (Event.current.type == EventType.Repaint) {
+					Camera.main.fieldOfView = Mathf.Lerp(Camera.main.fieldOfView, 20f, Time.deltaTime * 2);
+				}
 				zoomTexGO.SetActive(true);
 				if (!isPause && !heroDied && !missionCompleted) {
 					if (GUI.Button(new Rect(((float)Screen.width) * 0.85f, ((float)Screen.height) * 0.5f, ((float)Screen.height) * 0.17f, ((float)Screen.height) * 0.17f), zoomBtnTex, mySkin.customStyles[0])) {

@@ -167,7 +167,9 @@ public class MissionTests : SceneTest
 		Assert.True(FireButton.isZoomGreen);
 		Assert.True(Active("ZoomTex"));
 		Assert.False(Drawn("texture crossHair"));
-		Run("wait 120");
+		Run("wait 29");
+		Assert.InRange(Camera.main.fieldOfView, 33f, 35f);
+		Run("wait 91");
 		Assert.InRange(Camera.main.fieldOfView, 20f, 21f);
 		Run("tap 1100 410", "wait 1");
 		Assert.False(FireButton.isZoomGreen);
