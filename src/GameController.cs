@@ -139,7 +139,7 @@ public class GameController : MonoBehaviour {
         {
 
             //Landscape Mode
-            GUI.DrawTexture(new Rect (SW / 1.95f - targetPointer.width/3.5f,SH / 1.89f - targetPointer.height/3f,(float)(targetPointer.width/3),(float)(targetPointer.height/3)),targetPointer);
+            GUI.DrawTexture(new Rect (SW / 1.95f - targetPointer.width/3.5f,SH / 1.89f - targetPointer.height/3f,targetPointer.width/3,targetPointer.height/3),targetPointer);
 
 
             if (GUI.Button (new Rect (SW*0.02f,SH*0.04f,SH*0.108f,SH*0.108f),texPause,guiSkin.customStyles[0])) {

@@ -104,10 +104,10 @@ public class GameControllerNew : MonoBehaviour
 		blinkSwitchPlayer = false;
 		// HUD sizes follow screen height; on a 1080-pixel-tall screen the bar area is 378 wide and
 		// 43 high.
-		btnHealthWidth = (int)(((float)Screen.height) * 0.35f);
-		btnHealthHeight = (int)(((float)Screen.height) * 0.04f);
-		btnHealthX = (int)(((float)Screen.height) * 0.2f);
-		btnHealthY = (int)(((float)Screen.height) * 0.04f);
+		btnHealthWidth = (int)(Screen.height * 0.35f);
+		btnHealthHeight = (int)(Screen.height * 0.04f);
+		btnHealthX = (int)(Screen.height * 0.2f);
+		btnHealthY = (int)(Screen.height * 0.04f);
 		mySkin.customStyles[1].fontSize = Screen.width / 30;
 	}
 
@@ -126,7 +126,7 @@ public class GameControllerNew : MonoBehaviour
 		// which is about two and a half seconds.
 		if (PlayerHealthGreen.myHealth <= 0 && !heroDied) {
 			heroDied = true;
-			Invoke("GameOver", System.Convert.ToSingle(1));
+			Invoke("GameOver", 1f);
 		}
 		// The mission is complete once no rifle or pistol enemy is left.
 		if (GameObject.FindGameObjectsWithTag("RifleEnemy").Length + GameObject.FindGameObjectsWithTag("PistolEnemy").Length == 0) {
@@ -135,7 +135,7 @@ public class GameControllerNew : MonoBehaviour
 		// Invoke is queued again every frame while the flag is set; the dialogue first shows 5
 		// seconds after completion.
 		if (missionCompleted) {
-			Invoke("ShowMissionCompleteDialogue", System.Convert.ToSingle(5));
+			Invoke("ShowMissionCompleteDialogue", 5f);
 		}
 		if (heroDied) {
 			zoomTexGO.SetActive(false);
@@ -157,7 +157,7 @@ public class GameControllerNew : MonoBehaviour
 				// Time scale goes back to 1 right away, which cancels the death slow motion, and
 				// StopTime freezes it one frame later.
 				Invoke("StopTime", Time.deltaTime * 1f);
-				Time.timeScale = System.Convert.ToSingle(1);
+				Time.timeScale = 1f;
 			}
 			gameOverMenu.SetActive(true);
 		}
@@ -201,35 +201,35 @@ public class GameControllerNew : MonoBehaviour
 	{
 		if (!isPause && !heroDied && !missionCompleted) {
 			// The score badge is 2.86 times as wide as it is tall.
-			GUI.DrawTexture(new Rect(((float)Screen.width) * 0.45f, ((float)Screen.height) * 0.075f, ((float)Screen.height) * 0.125f * 2.86f, ((float)Screen.height) * 0.125f), scoreTex);
-			GUI.Label(new Rect(((float)Screen.width) * 0.59f, ((float)Screen.height) * 0.076f, ((float)Screen.width) * 0.3f, ((float)Screen.height) * 0.3f), RuntimeServices.op_Addition(string.Empty, score), mySkin.customStyles[1]);
+			GUI.DrawTexture(new Rect(Screen.width * 0.45f, Screen.height * 0.075f, Screen.height * 0.125f * 2.86f, Screen.height * 0.125f), scoreTex);
+			GUI.Label(new Rect(Screen.width * 0.59f, Screen.height * 0.076f, Screen.width * 0.3f, Screen.height * 0.3f), RuntimeServices.op_Addition(string.Empty, score), mySkin.customStyles[1]);
 			if (!isGameOver && !missionCompleted && !isPause) {
-				GUI.Label(new Rect(((float)Screen.width) * 0.56f, ((float)Screen.height) * 0.13f, ((float)Screen.height) * 0.125f * 2.86f, ((float)Screen.height) * 0.125f), StopWatch.labeltext, mySkin.customStyles[1]);
+				GUI.Label(new Rect(Screen.width * 0.56f, Screen.height * 0.13f, Screen.height * 0.125f * 2.86f, Screen.height * 0.125f), StopWatch.labeltext, mySkin.customStyles[1]);
 			}
 			float num;
 			// A health value of 999 keeps the previously shown value. Bar width is health/1000 ×
 			// btnHealthWidth/1.23, so with btnHealthWidth 378 full health is about 307 px and 500
 			// is about 154.
 			if (PlayerHealthGreen.myHealth == 999) {
-				num = System.Convert.ToSingle(currentHealthGreen / 1000) * System.Convert.ToSingle(btnHealthWidth / 1.23f);
+				num = currentHealthGreen / 1000 * (btnHealthWidth / 1.23f);
 			} else {
 				currentHealthGreen = PlayerHealthGreen.myHealth;
-				num = System.Convert.ToSingle(currentHealthGreen / 1000) * System.Convert.ToSingle(btnHealthWidth / 1.23f);
+				num = currentHealthGreen / 1000 * (btnHealthWidth / 1.23f);
 			}
-			GUI.DrawTexture(new Rect(((float)Screen.width) * 0.025f, ((float)Screen.height) * 0.035f, ((float)Screen.height) * 0.115f * 3.73f, ((float)Screen.height) * 0.115f), clockBGGreen);
+			GUI.DrawTexture(new Rect(Screen.width * 0.025f, Screen.height * 0.035f, Screen.height * 0.115f * 3.73f, Screen.height * 0.115f), clockBGGreen);
 			// Top is btnHealthY × 3.2 (about 138 on 1080) and height is btnHealthHeight × -0.4
 			// (about -17).
-			GUI.DrawTexture(new Rect(((float)Screen.height) * 0.167f, ((float)btnHealthY) + ((float)btnHealthY) * 2.2f, num, ((float)btnHealthHeight) - ((float)btnHealthHeight) * 1.4f), clockFGGreen);
+			GUI.DrawTexture(new Rect(Screen.height * 0.167f, btnHealthY + btnHealthY * 2.2f, num, btnHealthHeight - btnHealthHeight * 1.4f), clockFGGreen);
 		}
 		// The button is drawn before the Find check, so a click is used up even when the green
 		// control is absent.
-		if (!isPause && !heroDied && !missionCompleted && GUI.Button(new Rect(((float)Screen.width) * 0.85f, ((float)Screen.height) * 0.5f, ((float)Screen.height) * 0.17f, ((float)Screen.height) * 0.17f), zoomBtnTex, mySkin.customStyles[0]) && (bool)GameObject.Find("Third Person Control (Green)")) {
+		if (!isPause && !heroDied && !missionCompleted && GUI.Button(new Rect(Screen.width * 0.85f, Screen.height * 0.5f, Screen.height * 0.17f, Screen.height * 0.17f), zoomBtnTex, mySkin.customStyles[0]) && GameObject.Find("Third Person Control (Green)")) {
 			FireButton.isZoomGreen = !FireButton.isZoomGreen;
 		}
-		if ((bool)GameObject.Find("Third Person Control (Green)") && !isPause && !heroDied && !missionCompleted) {
+		if (GameObject.Find("Third Person Control (Green)") && !isPause && !heroDied && !missionCompleted) {
 			if (!FireButton.isZoomGreen) {
 				zoomTexGO.SetActive(false);
-				GUI.DrawTexture(new Rect(((float)Screen.width) * 0.475f, ((float)Screen.height) * 0.455f, ((float)Screen.height) * 0.1f, ((float)Screen.height) * 0.1f), crossHair);
+				GUI.DrawTexture(new Rect(Screen.width * 0.475f, Screen.height * 0.455f, Screen.height * 0.1f, Screen.height * 0.1f), crossHair);
 			} else if (FireButton.isZoomGreen) {
 				// OnGUI runs once for each event, so the field of view eases on the repaint alone.
 				if (Event.current.type == EventType.Repaint) {
@@ -237,7 +237,7 @@ public class GameControllerNew : MonoBehaviour
 				}
 				zoomTexGO.SetActive(true);
 				if (!isPause && !heroDied && !missionCompleted) {
-					if (GUI.Button(new Rect(((float)Screen.width) * 0.85f, ((float)Screen.height) * 0.5f, ((float)Screen.height) * 0.17f, ((float)Screen.height) * 0.17f), zoomBtnTex, mySkin.customStyles[0])) {
+					if (GUI.Button(new Rect(Screen.width * 0.85f, Screen.height * 0.5f, Screen.height * 0.17f, Screen.height * 0.17f), zoomBtnTex, mySkin.customStyles[0])) {
 						FireButton.isZoomGreen = !FireButton.isZoomGreen;
 					}
 				}
@@ -278,7 +278,7 @@ public class GameControllerNew : MonoBehaviour
 
 	public virtual void StopTime()
 	{
-		Time.timeScale = System.Convert.ToSingle(0);
+		Time.timeScale = 0f;
 	}
 
 	/// <summary>
@@ -301,7 +301,7 @@ public class GameControllerNew : MonoBehaviour
 				isGamePauseAdsShow = false;
 			}
 		} else {
-			Time.timeScale = System.Convert.ToSingle(1);
+			Time.timeScale = 1f;
 			PausedPanel.SetActive(false);
 			PausedBtn.SetActive(true);
 			pauseMenu.SetActive(isPause);
@@ -320,14 +320,14 @@ public class GameControllerNew : MonoBehaviour
 	public virtual void Restart()
 	{
 		isGameOver = false;
-		Time.timeScale = System.Convert.ToSingle(1);
+		Time.timeScale = 1f;
 		StartCoroutine(Load());
 		Application.LoadLevel(Application.loadedLevel);
 	}
 
 	public virtual void MenuClicked()
 	{
-		Time.timeScale = System.Convert.ToSingle(1);
+		Time.timeScale = 1f;
 		StartCoroutine(Load());
 		Application.LoadLevel(0);
 	}
@@ -339,7 +339,7 @@ public class GameControllerNew : MonoBehaviour
 	{
 		Handheld.SetActivityIndicatorStyle(AndroidActivityIndicatorStyle.Large);
 		Handheld.StartActivityIndicator();
-		yield return new WaitForSeconds(System.Convert.ToSingle(0));
+		yield return new WaitForSeconds(0f);
 	}
 
 	/// <summary>

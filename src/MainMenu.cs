@@ -181,7 +181,7 @@ public class MainMenu : MonoBehaviour
 	public virtual void OnGUI()
 	{
 		if (isHelp) {
-			GUI.DrawTexture(new Rect(0f, 0f, ((float)Screen.width), ((float)Screen.height)), helpScreen);
+			GUI.DrawTexture(new Rect(0f, 0f, Screen.width, Screen.height), helpScreen);
 			// Escape is excluded, so the help screen closes only on some other key.
 			if (Input.anyKeyDown && !Input.GetKey(KeyCode.Escape)) {
 				isHelp = false;
@@ -210,7 +210,7 @@ public class MainMenu : MonoBehaviour
 	{
 		Handheld.SetActivityIndicatorStyle(AndroidActivityIndicatorStyle.Large);
 		Handheld.StartActivityIndicator();
-		yield return new WaitForSeconds(System.Convert.ToSingle(0));
+		yield return new WaitForSeconds(0f);
 	}
 
 	public virtual void Main()

@@ -25,7 +25,7 @@ public class PlayerHealthGreen : MonoBehaviour
 				distance = Vector3.Distance(gameObject.transform.position, closeEnemies[i].transform.position);
 				// Triggers within 10 units, or at any range while a named rifle enemy is playing
 				// Fire_standing.
-				if ((((float)distance) < 10) || (((closeEnemies[i].gameObject.name == "Marine_Troop_rifle_Static") || (closeEnemies[i].gameObject.name == "Marine_Troop_rifle_Patrol")) && closeEnemies[i].GetComponent<Animation>().IsPlaying("Fire_standing"))) {
+				if ((distance < 10) || (((closeEnemies[i].gameObject.name == "Marine_Troop_rifle_Static") || (closeEnemies[i].gameObject.name == "Marine_Troop_rifle_Patrol")) && closeEnemies[i].GetComponent<Animation>().IsPlaying("Fire_standing"))) {
 					CheckToBlink();
 				}
 			}
