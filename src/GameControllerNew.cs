@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using System.Collections;
-using Boo.Lang.Runtime;
 
 /// <summary>
 /// Scene controller for a mission: score, timer and health HUD, zoom scope, pause, game over,
@@ -202,7 +201,7 @@ public class GameControllerNew : MonoBehaviour
 		if (!isPause && !heroDied && !missionCompleted) {
 			// The score badge is 2.86 times as wide as it is tall.
 			GUI.DrawTexture(new Rect(Screen.width * 0.45f, Screen.height * 0.075f, Screen.height * 0.125f * 2.86f, Screen.height * 0.125f), scoreTex);
-			GUI.Label(new Rect(Screen.width * 0.59f, Screen.height * 0.076f, Screen.width * 0.3f, Screen.height * 0.3f), RuntimeServices.op_Addition(string.Empty, score), mySkin.customStyles[1]);
+			GUI.Label(new Rect(Screen.width * 0.59f, Screen.height * 0.076f, Screen.width * 0.3f, Screen.height * 0.3f), "" + score, mySkin.customStyles[1]);
 			if (!isGameOver && !missionCompleted && !isPause) {
 				GUI.Label(new Rect(Screen.width * 0.56f, Screen.height * 0.13f, Screen.height * 0.125f * 2.86f, Screen.height * 0.125f), StopWatch.labeltext, mySkin.customStyles[1]);
 			}
