@@ -338,7 +338,7 @@ public class FireButton : MonoBehaviour {
                 Destroy(blood, 0.25f);
                 // Subtracts the whole remaining power, so any head hit drops it to zero and kills
                 // at once.
-                enemyPower -= 1 * enemyPower;
+                enemyPower -= enemyPower;
                 if(enemyPower == 0) 
                 {
                     AudioSource.PlayClipAtPoint(EnemyHeadShotSound, transform.position);
@@ -387,7 +387,7 @@ public class FireButton : MonoBehaviour {
               // At 40 or more the aircraft explodes, and the counter starts again for the next one.
               if(!(counter < 40)) 
               {
-                    Instantiate(AirFighterDestroy,new Vector3(hit.collider.gameObject.transform.position.x,hit.collider.gameObject.transform.position.y,hit.collider.gameObject.transform.position.z),hit.collider.gameObject.transform.rotation);
+                    Instantiate(AirFighterDestroy,hit.collider.gameObject.transform.position,hit.collider.gameObject.transform.rotation);
 
                   Destroy(hit.collider.transform.parent.gameObject);
                   counter = 0;

@@ -155,7 +155,7 @@ public class GameControllerNew : MonoBehaviour
 				PausedBtn.SetActive(false);
 				// Time scale goes back to 1 right away, which cancels the death slow motion, and
 				// StopTime freezes it one frame later.
-				Invoke("StopTime", Time.deltaTime * 1f);
+				Invoke("StopTime", Time.deltaTime);
 				Time.timeScale = 1f;
 			}
 			gameOverMenu.SetActive(true);

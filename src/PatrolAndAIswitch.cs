@@ -43,7 +43,6 @@ public class PatrolAndAIswitch : MonoBehaviour
 				ActivateMyAI();
 			} else {
 				targetDir = transform.forward;
-				relfect = new RaycastHit();
 				// Casts forward from 0.3 units above the pivot; hitting a Player or PlayerSoldier
 				// tag starts the attack.
 				if (Physics.Raycast(transform.position + new Vector3(0f, 0.3f, 0f), targetDir, out relfect)) {

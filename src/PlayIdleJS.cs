@@ -14,24 +14,19 @@ public class PlayIdleJS : MonoBehaviour
 
 	public virtual void Update()
 	{
-		float center;
 		Vector3 colliderCenter;
-		float center2;
-		Vector3 colliderCenter2;
 		// Crouching uses a capsule of height 1.6 centred at 0.75; standing uses 1.93 centred at
 		// 1.07.
 		if (GetComponent<Animation>().IsPlaying(crouchAnim.name)) {
 			((CapsuleCollider)gameObject.GetComponent(typeof(CapsuleCollider))).height = 1.6f;
-			center = 0.75f;
 			colliderCenter = ((CapsuleCollider)gameObject.GetComponent(typeof(CapsuleCollider))).center;
-			colliderCenter.y = center;
+			colliderCenter.y = 0.75f;
 			((CapsuleCollider)gameObject.GetComponent(typeof(CapsuleCollider))).center = colliderCenter;
 		} else {
 			((CapsuleCollider)gameObject.GetComponent(typeof(CapsuleCollider))).height = 1.93f;
-			center2 = 1.07f;
-			colliderCenter2 = ((CapsuleCollider)gameObject.GetComponent(typeof(CapsuleCollider))).center;
-			colliderCenter2.y = center2;
-			((CapsuleCollider)gameObject.GetComponent(typeof(CapsuleCollider))).center = colliderCenter2;
+			colliderCenter = ((CapsuleCollider)gameObject.GetComponent(typeof(CapsuleCollider))).center;
+			colliderCenter.y = 1.07f;
+			((CapsuleCollider)gameObject.GetComponent(typeof(CapsuleCollider))).center = colliderCenter;
 		}
 		// Forces idle every frame when not crouching, and the crouch clip when crouching, only for
 		// these exact object names and only when unparented. StopAll cuts other clips.
