@@ -208,7 +208,7 @@ public class FireButton : MonoBehaviour {
                 if (!istexFire) 
                 {
                       istexFire = true;
-                      // Pressed size is slightly larger and offset from the idle size on line 199,
+                      // Pressed size is slightly larger and offset from the idle size drawn below,
                       // giving visual feedback.
                       GUI.DrawTexture(new Rect(Screen.width * 78.5f/100 , Screen.height * 76.5f/ 100, Screen.height * 0.18f * 1.52f, Screen.height * 0.27f), FireTexture);
                       fireSelected = true;
@@ -280,9 +280,9 @@ public class FireButton : MonoBehaviour {
             
             Debug.DrawLine(shootPoint, hit.point, Color.red);
 
-            Vector3 hitDirrection = hit.point - shootPoint;
+            Vector3 hitDirection = hit.point - shootPoint;
 
-            Vector3 reflectPos = Vector3.Reflect(hitDirrection, hit.normal);
+            Vector3 reflectPos = Vector3.Reflect(hitDirection, hit.normal);
             Debug.DrawRay(hit.point, reflectPos, Color.green);
             
             if(hit.collider.tag == "PistolEnemy") 

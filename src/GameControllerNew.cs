@@ -205,20 +205,20 @@ public class GameControllerNew : MonoBehaviour
 			if (!isGameOver && !missionCompleted && !isPause) {
 				GUI.Label(new Rect(Screen.width * 0.56f, Screen.height * 0.13f, Screen.height * 0.125f * 2.86f, Screen.height * 0.125f), StopWatch.labeltext, mySkin.customStyles[1]);
 			}
-			float num;
+			float healthWidth;
 			// A health value of 999 keeps the previously shown value. Bar width is health/1000 ×
 			// btnHealthWidth/1.23, so with btnHealthWidth 378 full health is about 307 px and 500
 			// is about 154.
 			if (PlayerHealthGreen.myHealth == 999) {
-				num = currentHealthGreen / 1000 * (btnHealthWidth / 1.23f);
+				healthWidth = currentHealthGreen / 1000 * (btnHealthWidth / 1.23f);
 			} else {
 				currentHealthGreen = PlayerHealthGreen.myHealth;
-				num = currentHealthGreen / 1000 * (btnHealthWidth / 1.23f);
+				healthWidth = currentHealthGreen / 1000 * (btnHealthWidth / 1.23f);
 			}
 			GUI.DrawTexture(new Rect(Screen.width * 0.025f, Screen.height * 0.035f, Screen.height * 0.115f * 3.73f, Screen.height * 0.115f), clockBGGreen);
 			// Top is btnHealthY × 3.2 (about 138 on 1080) and height is btnHealthHeight × -0.4
 			// (about -17).
-			GUI.DrawTexture(new Rect(Screen.height * 0.167f, btnHealthY + btnHealthY * 2.2f, num, btnHealthHeight - btnHealthHeight * 1.4f), clockFGGreen);
+			GUI.DrawTexture(new Rect(Screen.height * 0.167f, btnHealthY + btnHealthY * 2.2f, healthWidth, btnHealthHeight - btnHealthHeight * 1.4f), clockFGGreen);
 		}
 		// The button is drawn before the Find check, so a click is used up even when the green
 		// control is absent.

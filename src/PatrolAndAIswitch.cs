@@ -32,7 +32,7 @@ public class PatrolAndAIswitch : MonoBehaviour
 
 	public virtual void Update()
 	{
-		RaycastHit relfect;
+		RaycastHit hit;
 		Vector3 dir;
 		Vector3 refl;
 		if (isPatrollingEnemy) {
@@ -45,13 +45,13 @@ public class PatrolAndAIswitch : MonoBehaviour
 				targetDir = transform.forward;
 				// Casts forward from 0.3 units above the pivot; hitting a Player or PlayerSoldier
 				// tag starts the attack.
-				if (Physics.Raycast(transform.position + new Vector3(0f, 0.3f, 0f), targetDir, out relfect)) {
-					dir = relfect.point - transform.position;
-					refl = Vector3.Reflect(dir, relfect.normal);
+				if (Physics.Raycast(transform.position + new Vector3(0f, 0.3f, 0f), targetDir, out hit)) {
+					dir = hit.point - transform.position;
+					refl = Vector3.Reflect(dir, hit.normal);
 					// Debug lines show only in the editor.
-					Debug.DrawLine(transform.position, relfect.point, Color.red);
-					Debug.DrawRay(relfect.point, refl, Color.green);
-					if ((relfect.collider.tag == "Player") || (relfect.collider.tag == "PlayerSoldier")) {
+					Debug.DrawLine(transform.position, hit.point, Color.red);
+					Debug.DrawRay(hit.point, refl, Color.green);
+					if ((hit.collider.tag == "Player") || (hit.collider.tag == "PlayerSoldier")) {
 						startPatrolAgain = false;
 						ActivateMyAI();
 					}
@@ -62,11 +62,11 @@ public class PatrolAndAIswitch : MonoBehaviour
 			}
 		} else if (isStaticEnemy) {
 			targetDir = transform.forward;
-			if (Physics.Raycast(transform.position + new Vector3(0f, 0.3f, 0f), targetDir, out relfect)) {
-				dir = relfect.point - transform.position;
-				refl = Vector3.Reflect(dir, relfect.normal);
-				Debug.DrawLine(transform.position, relfect.point, Color.red);
-				Debug.DrawRay(relfect.point, refl, Color.green);
+			if (Physics.Raycast(transform.position + new Vector3(0f, 0.3f, 0f), targetDir, out hit)) {
+				dir = hit.point - transform.position;
+				refl = Vector3.Reflect(dir, hit.normal);
+				Debug.DrawLine(transform.position, hit.point, Color.red);
+				Debug.DrawRay(hit.point, refl, Color.green);
 			}
 		}
 	}
