@@ -362,8 +362,4 @@ public class GameControllerNew : MonoBehaviour
 			PlayerPrefs.SetInt("Pause", 0);
 		}
 	}
-
-	public virtual void Main()
-	{
-	}
 }

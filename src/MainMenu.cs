@@ -212,8 +212,4 @@ public class MainMenu : MonoBehaviour
 		Handheld.StartActivityIndicator();
 		yield return new WaitForSeconds(0f);
 	}
-
-	public virtual void Main()
-	{
-	}
 }

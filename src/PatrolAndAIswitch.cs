@@ -82,8 +82,4 @@ public class PatrolAndAIswitch : MonoBehaviour
 		((EnemyAI)gameObject.GetComponent(typeof(EnemyAI))).enabled = false;
 		((EnemyPatrolAI)gameObject.GetComponent(typeof(EnemyPatrolAI))).enabled = true;
 	}
-
-	public virtual void Main()
-	{
-	}
 }

@@ -42,8 +42,4 @@ public class PlayIdleJS : MonoBehaviour
 			GetComponent<Animation>().Play(crouchAnim.name, PlayMode.StopAll);
 		}
 	}
-
-	public virtual void Main()
-	{
-	}
 }

@@ -38,8 +38,4 @@ public class PlayerHealthBrown : MonoBehaviour
 			GameControllerNew.blinkSwitchPlayer = true;
 		}
 	}
-
-	public virtual void Main()
-	{
-	}
 }

@@ -38,8 +38,4 @@ public class PlayerHealthGreen : MonoBehaviour
 			GameControllerNew.blinkSwitchPlayer = true;
 		}
 	}
-
-	public virtual void Main()
-	{
-	}
 }
